@@ -26,6 +26,7 @@ namespace testXSD
             // A null namespace makes the schema's own target namespace be used.
             settings.Schemas.Add(null, XSDfile);
             settings.ValidationType = ValidationType.Schema;
+            settings.ValidationFlags |= XmlSchemaValidationFlags.ReportValidationWarnings;
             settings.ValidationEventHandler += new
                     ValidationEventHandler(booksSettingsValidationEventHandler);
             XmlReader booksReader = XmlReader.Create(XMLfile, settings);
@@ -44,9 +45,8 @@ namespace testXSD
             {
                 Console.Write("WARNING: ");
                 Console.WriteLine(e.Message);
-                // Each event overwrites the result, so the final code and message come from the
-                // last event reported, whatever its severity.
-                resCode = "Warning!"; exCode = 200;
+                // A warning keeps the result of an earlier error.
+                if (exCode != 400) { resCode = "Warning!"; exCode = 200; }
             }
             else if (e.Severity == XmlSeverityType.Error)
             {

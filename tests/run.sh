@@ -13,5 +13,7 @@ t valid /dev/null 0 '*Test OK!' Import_2019.xml ReqImport.xsd
 t invalid /dev/null 144 '*ERROR: *Test error!' tests/bad.xml ReqImport.xsd
 t empty-arguments /dev/null 0 '*Test : Import_2019.xml by :ReqImport.xsd*Test OK!' "" ""
 t typed-names <(printf 'tests/bad.xml\nReqImport.xsd\n') 144 '*Test : tests/bad.xml by :ReqImport.xsd*ERROR: *Test error!'
+t warning /dev/null 200 '*WARNING: *Warning!' tests/ns.xml ReqImport.xsd
+t error-then-warning /dev/null 144 '*ERROR: *WARNING: *Test error!' tests/error-then-warning.xml ReqImport.xsd
 echo "$passed passed, $failed failed"
 [ $failed = 0 ]
