@@ -59,13 +59,15 @@ namespace testXSD
 
         static void GetArguments(string[] myargs)
         {
-            // With no arguments the typed names replace both defaults, even when left empty.
+            // With no arguments the names are typed; an empty typed name keeps that slot's default.
             if(myargs == null || myargs.Length == 0)
             {
                 Console.Write("Input XML-file name:");
-                XMLfile = Console.ReadLine();
+                string typed = Console.ReadLine();
+                if (typed.Length > 0) { XMLfile = typed; };
                 Console.Write("Input XSD-file name:");
-                XSDfile = Console.ReadLine();
+                typed = Console.ReadLine();
+                if (typed.Length > 0) { XSDfile = typed; };
 
             }
             else

@@ -15,5 +15,6 @@ t empty-arguments /dev/null 0 '*Test : Import_2019.xml by :ReqImport.xsd*Test OK
 t typed-names <(printf 'tests/bad.xml\nReqImport.xsd\n') 144 '*Test : tests/bad.xml by :ReqImport.xsd*ERROR: *Test error!'
 t warning /dev/null 200 '*WARNING: *Warning!' tests/ns.xml ReqImport.xsd
 t error-then-warning /dev/null 144 '*ERROR: *WARNING: *Test error!' tests/error-then-warning.xml ReqImport.xsd
+t typed-empty-names <(printf '\n\n') 0 '*Test : Import_2019.xml by :ReqImport.xsd*Test OK!'
 echo "$passed passed, $failed failed"
 [ $failed = 0 ]
