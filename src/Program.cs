@@ -23,14 +23,25 @@ namespace testXSD
             GetArguments(args);
             Console.WriteLine(" ");
             XmlReaderSettings settings = new XmlReaderSettings();
-            // A null namespace makes the schema's own target namespace be used.
-            settings.Schemas.Add(null, XSDfile);
-            settings.ValidationType = ValidationType.Schema;
-            settings.ValidationFlags |= XmlSchemaValidationFlags.ReportValidationWarnings;
-            settings.ValidationEventHandler += new
-                    ValidationEventHandler(booksSettingsValidationEventHandler);
-            XmlReader booksReader = XmlReader.Create(XMLfile, settings);
-            while (booksReader.Read()) ;
+            // A file that is missing or can't be parsed, XML or schema, is reported as an error.
+            try
+            {
+                // A null namespace makes the schema's own target namespace be used.
+                settings.Schemas.Add(null, XSDfile);
+                settings.ValidationType = ValidationType.Schema;
+                settings.ValidationFlags |= XmlSchemaValidationFlags.ReportValidationWarnings;
+                settings.ValidationEventHandler += new
+                        ValidationEventHandler(booksSettingsValidationEventHandler);
+                XmlReader booksReader = XmlReader.Create(XMLfile, settings);
+                using (booksReader)
+                    while (booksReader.Read()) ;
+            }
+            catch (Exception ex)
+            {
+                Console.Write("ERROR: ");
+                Console.WriteLine(ex.Message);
+                resCode = "Test error!"; exCode = 400;
+            }
             Console.WriteLine(resCode);
             // The exit code is only set after a key is pressed.
             Console.ReadKey();
@@ -59,15 +70,15 @@ namespace testXSD
 
         static void GetArguments(string[] myargs)
         {
-            // With no arguments the names are typed; an empty typed name keeps that slot's default.
+            // With no arguments the names are typed; an empty typed name, or none at end of input, keeps that slot's default.
             if(myargs == null || myargs.Length == 0)
             {
                 Console.Write("Input XML-file name:");
                 string typed = Console.ReadLine();
-                if (typed.Length > 0) { XMLfile = typed; };
+                if (!string.IsNullOrEmpty(typed)) { XMLfile = typed; };
                 Console.Write("Input XSD-file name:");
                 typed = Console.ReadLine();
-                if (typed.Length > 0) { XSDfile = typed; };
+                if (!string.IsNullOrEmpty(typed)) { XSDfile = typed; };
 
             }
             else

@@ -16,5 +16,7 @@ t typed-names <(printf 'tests/bad.xml\nReqImport.xsd\n') 144 '*Test : tests/bad.
 t warning /dev/null 200 '*WARNING: *Warning!' tests/ns.xml ReqImport.xsd
 t error-then-warning /dev/null 144 '*ERROR: *WARNING: *Test error!' tests/error-then-warning.xml ReqImport.xsd
 t typed-empty-names <(printf '\n\n') 0 '*Test : Import_2019.xml by :ReqImport.xsd*Test OK!'
+t typed-end-of-input /dev/null 0 '*Test : Import_2019.xml by :ReqImport.xsd*Test OK!'
+t missing-file /dev/null 144 '*ERROR: *Test error!' tests/none.xml ReqImport.xsd
 echo "$passed passed, $failed failed"
 [ $failed = 0 ]
